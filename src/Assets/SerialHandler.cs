@@ -24,8 +24,10 @@ public class SerialHandler : MonoBehaviour
         ReadStart();    
     }
 
-    void OnDestloy(){
-        ReadEnd();
+    void OnDestroy(){
+        if(isActive){
+            ReadEnd();
+        }
     }
 
     public void SetPort(string portname){
