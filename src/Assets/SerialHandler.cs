@@ -77,7 +77,9 @@ public class SerialHandler : MonoBehaviour
 
     public void ReadEnd(){
         isActive = false;
-        thread.Join();
+        if(thread != Thread.CurrentThread){
+            thread.Join();
+        }
         serial.Close();
         thread = null;
         serial = null;
