@@ -16,7 +16,7 @@ public class ArrowGenerater : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        while(messageHandler.values.Count >= 4 + 3*NumOfArrow){
+        while(messageHandler.values.Count >= 4 + 3*(NumOfArrow+1)){
             var obj= Instantiate(prefab);
             obj.transform.Find("default").gameObject.GetComponent<Renderer>().material.color
             = Color.HSVToRGB(NumOfArrow*0.3f,0.5f,1f);
