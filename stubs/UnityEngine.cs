@@ -87,7 +87,7 @@ public class Transform : Component
 
     public void SetParent(Transform p) => (parent = p).children.Add(this);
 
-    // The shortest turn of the forward axis (z) to the point.
+    // The shortest turn of the z axis to the point.
     public void LookAt(Vector3 point){
         var d = point + position*-1;
         float w = d.magnitude + d.z, n = (float)Math.Sqrt(d.x*d.x + d.y*d.y + w*w);

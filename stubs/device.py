@@ -1,5 +1,5 @@
-# Stand-in for the sensor board: a pty linked here as COM1 (or the name given) that writes the last
-# line typed with "\r\n", over and over; quiet at the end of input, open until ended.
+# Stand-in for the sensor board: a pty, linked here as COM1 or the name given, writing the last line
+# typed with "\r\n" over and over; quiet at the end of input, open until ended.
 import os, pty, sys, threading
 
 master, slave = pty.openpty()

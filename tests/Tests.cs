@@ -21,7 +21,10 @@ public class Tests : IDisposable
         File.Delete("COM2");
     }
 
-    static bool Shows(string text) => SpinWait.SpinUntil(() => { Engine.Frame(); return Program.Scene().Contains(text); }, 10000);
+    static bool Until(Func<bool> done){
+        for(int i = 0; i < 500 && !done(); i++, Thread.Sleep(20)) Engine.Frame();
+        return done();
+    }
 
     static void Give(string line){
         var handler = Program.sensor.GetComponent<SerialHandler>();
@@ -34,12 +37,16 @@ public class Tests : IDisposable
         board = Process.Start(new ProcessStartInfo("python3", "../../../../stubs/device.py COM2"){ UseShellExecute = false, RedirectStandardInput = true });
         board.StandardInput.AutoFlush = true;
         board.StandardInput.WriteLine("0 0.38 0 0.92");
-        SpinWait.SpinUntil(() => File.Exists("COM2"), 10000);
+        Until(() => File.Exists("COM2"));
         Program.Type("p");
-        Assert.True(Shows("Sensor (0.0, 0.0, 0.4, 0.9)"));
+        Assert.True(Until(() => Program.Scene().Contains("Sensor (0.0, 0.0, 0.4, 0.9)")));
     }
 
-    static Thread Reading() => (Thread)typeof(SerialHandler).GetField("thread", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Program.sensor.GetComponent<SerialHandler>());
+    static bool Ends(Action act){
+        var reading = (Thread)typeof(SerialHandler).GetField("thread", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Program.sensor.GetComponent<SerialHandler>());
+        act();
+        return reading.Join(5000);
+    }
 
     [Fact]
     public void LineTurnsModelAndMakesOneArrowPerVector(){
@@ -69,17 +76,13 @@ public class Tests : IDisposable
         Board();
         Program.Type("r");
         board.StandardInput.WriteLine("0 0 0 1");
-        Assert.True(Shows("Sensor (0.0, 0.0, 0.0, 1.0)"));
-        var reading = Reading();
-        Engine.Quit();
-        Assert.True(reading.Join(5000));
+        Assert.True(Until(() => Program.Scene().Contains("Sensor (0.0, 0.0, 0.0, 1.0)")));
+        Assert.True(Ends(Engine.Quit));
     }
 
     [Fact]
     public void ReadingEndsWhenTheBoardGoesQuiet(){
         Board();
-        var reading = Reading();
-        board.StandardInput.Close();
-        Assert.True(reading.Join(5000));
+        Assert.True(Ends(board.StandardInput.Close));
     }
 }
