@@ -36,7 +36,7 @@ public static class Program
 
     public static void Main(){
         Build();
-        Engine.Frame();
+        Engine.Frame(); // Start, before any click
         var input = new Thread(() => { for(string line; (line = Console.ReadLine()) != null;) Type(line); });
         input.Start();
         for(int frame = 0; input.IsAlive; frame++){
