@@ -35,7 +35,6 @@ public class Tests : IDisposable
     // The board at COM2, read after a Port click.
     void Board(){
         board = Process.Start(new ProcessStartInfo("python3", "../../../../stubs/device.py COM2"){ UseShellExecute = false, RedirectStandardInput = true });
-        board.StandardInput.AutoFlush = true;
         board.StandardInput.WriteLine("0 0.38 0 0.92");
         Until(() => File.Exists("COM2"));
         Program.Type("p");
