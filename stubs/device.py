@@ -1,22 +1,21 @@
-# Stand-in for the sensor board: a pty, linked here as COM1 or the name given, writing the last line
-# typed with "\r\n" over and over; quiet at the end of input, open until ended.
-import os, pty, sys, threading
+# Stand-in for the sensor board: a pty, linked here under the name given, writing the last line
+# typed with "\r\n" every 20 ms; quiet at the end of input, open until ended.
+import os, pty, sys, threading, time
 
 master, slave = pty.openpty()
-name = (sys.argv[1:] or ['COM1'])[0]
+name = sys.argv[1]
 os.symlink(os.ttyname(slave), name)
 line = None
 
 def write():
-    while line:
-        os.write(master, line)
+    while True:
+        os.write(master, line or b'')
+        time.sleep(0.02)
 
+threading.Thread(target=write, daemon=True).start()
 try:
     for typed in sys.stdin:
-        quiet = line is None
         line = typed.rstrip().encode() + b'\r\n'
-        if quiet:
-            threading.Thread(target=write, daemon=True).start()
     line = None
     threading.Event().wait()
 finally:

@@ -51,7 +51,7 @@ public class SerialHandler : MonoBehaviour
             serial.DtrEnable = true;
             serial.RtsEnable = true;
             serial.DiscardInBuffer();
-            serial.ReadTimeout = 5;
+            serial.ReadTimeout = 1000;
         } catch(System.Exception)
         {
             serial = null;
