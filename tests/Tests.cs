@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -49,7 +50,9 @@ public class Tests : IDisposable
 
     [Fact]
     public void LineTurnsModelAndMakesOneArrowPerVector(){
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Give("0.1 x 0.2 0.3 0.4 1 0 0 0 0 2");
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Engine.Frame();
         Assert.Equal("COM1 115200\nSensor (0.1, 0.3, 0.2, 0.4)\nArrow RGB(1.0, 0.5, 0.5) (0.0, 0.7, 0.0, 0.7) (1.0, 1.0, 1.0)"
             + "\nArrow RGB(0.6, 1.0, 0.5) (-0.7, 0.0, 0.0, 0.7) (1.0, 1.0, 1.0)\n", Program.Scene());

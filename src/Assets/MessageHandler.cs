@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class MessageHandler : MonoBehaviour
@@ -26,7 +27,7 @@ public class MessageHandler : MonoBehaviour
             for(int i=0;i<value.Length-1;i++)
             {
                 float val;
-                if(float.TryParse(value[i],out val) == true){
+                if(float.TryParse(value[i],NumberStyles.Float,CultureInfo.InvariantCulture,out val) == true){
                     values.Add(val);
                 }
             }
