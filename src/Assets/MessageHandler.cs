@@ -27,7 +27,7 @@ public class MessageHandler : MonoBehaviour
             for(int i=0;i<value.Length-1;i++)
             {
                 float val;
-                if(float.TryParse(value[i],NumberStyles.Float,CultureInfo.InvariantCulture,out val) == true){
+                if(float.TryParse(value[i],NumberStyles.Float,CultureInfo.InvariantCulture,out val)){
                     values.Add(val);
                 }
             }
